@@ -2,13 +2,6 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 
-
-public enum TableViewState
-{
-	selected,
-	unselected
-}
-
 /// <summary>
 /// List entry that swaps between two sprites when selected or unselected and counts how many items
 /// it holds.
