@@ -49,14 +49,14 @@ class GrowingObject : TimeEntity
 
 		foreach (SpriteRenderer sprite in m_phases)
 		{
-			// Returns the phase before the first interval start above the percentage; null,
-			// leaving the sprite unchanged, when no start is above it.
+			// Returns the phase before the first interval start above the percentage; the last
+			// phase when no start is above it.
 			if (i > LifePercentage)
 				return (retSprite);
 			retSprite = sprite;
 			i += range;
 		}
-		return (null);
+		return (retSprite);
 	}
 
 	void DropItem()
