@@ -71,7 +71,7 @@ class PlayerController : MonoBehaviour
 		/// Growing Item
 			if (itemList[0] != null && itemList[0].m_type == ItemType.growing)
 				(itemList[0] as GrowingItem).CreateObject(Player.Instance);
-			if (itemList[0] != null && itemList.Count > 0 && itemList[0].m_type == ItemType.mana)
+			if (itemList.Count > 0 && itemList[0] != null && itemList[0].m_type == ItemType.mana)
 				(itemList[0] as ManaItem).Use(Player.Instance);
 		}
 	}
