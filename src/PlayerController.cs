@@ -47,6 +47,13 @@ class PlayerController : MonoBehaviour
 			Player.Instance.JumpLock = false;
 	}
 
+	// Leaving a vine lifts the jump lock.
+	void OnTriggerExit2D(Collider2D p_collider)
+	{
+		if (p_collider.gameObject.GetComponent<Liane>() != null)
+			Player.Instance.JumpLock = false;
+	}
+
 	void DropObject(GameObject p_gob)
 	{
 		DropableObject dropObject = p_gob.GetComponent<DropableObject>();
