@@ -20,6 +20,7 @@ class ManaItem : Item
 		if (m_view.GetComponentWithObject(m_type)
 			&& m_view.GetComponentWithObject(m_type).LinkedObject.Count > 0)
 			m_view.RemoveComponent(m_view.GetComponentWithObject(m_type).LinkedObject[0].m_type);
+		m_view.InitComponents();
 		Destroy(this);
 	}
 }
