@@ -11,8 +11,8 @@ public class TableViewComponent : MonoBehaviour {
 
 	}
 
-	private UISprite m_spriteUnselect = new UISprite();
-	private UISprite m_spriteSelect = new UISprite();
+	private UISprite m_spriteUnselect;
+	private UISprite m_spriteSelect;
 
 	private int m_id;
 	private TableViewState m_state = TableViewState.unselected;
@@ -49,6 +49,15 @@ public class TableViewComponent : MonoBehaviour {
 		GameObject obj = UnityEngine.Object.Instantiate(UnityEngine.Resources.Load<GameObject>("Font/Arial")) as GameObject;
 		obj.name = "TableViewComponent";
 		TableViewComponent table = obj.AddComponent<TableViewComponent>();
+		// The two sprites that only keep a name and a size sit on inactive children, so they are
+		// not drawn and go with the entry.
+		GameObject select = new GameObject("SpriteSelect");
+		GameObject unselect = new GameObject("SpriteUnselect");
+		select.transform.parent = unselect.transform.parent = obj.transform;
+		select.SetActive(false);
+		unselect.SetActive(false);
+		table.SpriteSelect = select.AddComponent<UISprite>();
+		table.SpriteUnselect = unselect.AddComponent<UISprite>();
 
 		InitSprite (table.SpriteSelect, p_spriteSelect, p_atlasName);
 		InitSprite (table.SpriteUnselect, p_spriteNormal, p_atlasName);
