@@ -15,6 +15,13 @@ public class MovementController : MonoBehaviour {
 		m_controller = GetComponent<CharacterController2D>();
 	}
 
+	void Update()
+	{
+		// Read here, where a key press is seen exactly once, and kept for the next physics step.
+		if (Input.GetKeyDown(KeyCode.UpArrow))
+			m_jump = true;
+	}
+
 	void FixedUpdate() {
 		m_velocity = m_controller.velocity;
 		// Clears vertical speed whenever the rigidbody's vertical velocity fell since the previous
@@ -47,12 +54,13 @@ public class MovementController : MonoBehaviour {
 		}
 
 		// Jumping is blocked on vines; m_jumpHeight is applied as upward speed.
-		if (Input.GetKeyDown(KeyCode.UpArrow) && !Player.Instance.JumpLock)
+		if (m_jump && !Player.Instance.JumpLock)
 		{
 			m_velocity.y = m_jumpHeight;
 			m_animator.Play("saut");
 			m_audio.Play();
 		}
+		m_jump = false;
 
 		// apply horizontal speed smoothing it. dont really do this with Lerp. Use SmoothDamp or something that provides more control
 		var smoothedMovementFactor = m_controller.isGrounded ? m_groundDamping : m_inAirDamping; // how fast do we change direction?
@@ -71,6 +79,7 @@ public class MovementController : MonoBehaviour {
 
 	private float				m_normalizedHorizontalSpeed = 0;
 	private float				m_previousVelocity = 0;
+	private bool				m_jump = false;
 
 	private CharacterController2D	m_controller;
 	private RaycastHit2D			m_lastControllerColliderHit;

@@ -78,12 +78,13 @@ public class GameTests
 	[Fact]
 	public void Jump_UpJumpsWithItsSoundButNotOnAVine()
 	{
-		Play("Level1", "wait 1", "UpArrow");
+		// The press is read in Update and used by the next physics step.
+		Play("Level1", "wait 1", "UpArrow", "wait 1");
 		Player player = Find<Player>();
 		Assert.True(player.transform.position.y > 0.5f);
 		Assert.Equal("saut", player.GetComponent<Animator>().state);
 		Assert.True(player.GetComponent<AudioSource>().isPlaying);
-		Play("Level1", "RightArrow 13", "wait 10", "UpArrow");
+		Play("Level1", "RightArrow 13", "wait 10", "UpArrow", "wait 1");
 		player = Find<Player>();
 		Assert.NotEqual("saut", player.GetComponent<Animator>().state);
 		Assert.False(player.GetComponent<AudioSource>().isPlaying);
@@ -104,7 +105,7 @@ public class GameTests
 		Then("RightArrow 4", "wait 20");
 		Assert.InRange(player.transform.position.x, 2.52f, 2.98f);
 		Assert.False(player.JumpLock);
-		Then("UpArrow");
+		Then("UpArrow", "wait 1");
 		Assert.Equal("saut", player.GetComponent<Animator>().state);
 	}
 
