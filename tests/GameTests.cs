@@ -279,6 +279,10 @@ public class GameTests
 		Then("wait 60");
 		Assert.Equal(player.position.x, camera.position.x, 2);
 		Assert.Equal(-10f, camera.position.z);
+		// Outside its zone the camera holds that axis.
+		camera.GetComponent<SmoothCamera2D>().m_zone = new Rect(0f, 0f, 2f * player.position.x + 1f, 10f);
+		Then("RightArrow 30");
+		Assert.InRange(player.position.x, camera.position.x + 1f, 10f);
 	}
 
 	[Fact]
