@@ -10,6 +10,7 @@ public class Player : Character
 
 	List<Item>								m_listItem = new List<Item>();
 	private bool							s_lockJump;
+	private bool							m_gameOver = false;
 
 	void Awake() { s_instance = this; }
 
@@ -58,6 +59,10 @@ public class Player : Character
 	/// Show a popUp to ask if Retry or Flee
 	public void GameOver()
 	{
+		// Destroy waits for the end of the frame, so the steps left in it may call this again.
+		if (m_gameOver)
+			return;
+		m_gameOver = true;
 		Debug.Log(rigidbody2D.velocity.y);
 		new PopupScript {
 			Text = "Game Over !",
