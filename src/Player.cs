@@ -9,7 +9,7 @@ public class Player : Character
 	static private Player					s_instance = null;
 
 	List<Item>								m_listItem = new List<Item>();
-	private bool							s_lockJump;
+	private bool							m_lockJump;
 	private bool							m_gameOver = false;
 
 	void Awake() { s_instance = this; }
@@ -40,11 +40,11 @@ public class Player : Character
 	{
 		get
 		{
-			return (s_lockJump);
+			return (m_lockJump);
 		}
 		set
 		{
-			s_lockJump = value;
+			m_lockJump = value;
 		}
 	}
 	#endregion
