@@ -63,9 +63,7 @@ class PlayerController : MonoBehaviour
 
 	void ControlLife(GameObject p_gob, TimeControl p_control)
 	{
-		TimeEntity entity = null;
 		GrowingObject growObject = p_gob.GetComponent<GrowingObject>();
-		entity = growObject;
 		if (growObject != null)
 			growObject.ChangeLife(p_control, GetComponent<Player>());
 	}
