@@ -13,9 +13,8 @@ class GameobjectManager : MonoBehaviour
 		}
 		
 		foreach (T component in components) {
-			MonoBehaviour script = (component as MonoBehaviour);
-			if (script.name == p_name) 
-				return ((script as T));
+			if (component.name == p_name) 
+				return (component);
 		}
 		return (null);
 	}
