@@ -188,8 +188,8 @@ public class TableViewComponent : MonoBehaviour {
 
 	public Vector2 Position
 	{
-		get{ return (Vector2)gameObject.transform.localPosition;	}
-		set{ gameObject.transform.localPosition = (Vector3)value;	}
+		get{ return gameObject.transform.localPosition;	}
+		set{ gameObject.transform.localPosition = value;	}
 	}
 
 	public string AtlasName
